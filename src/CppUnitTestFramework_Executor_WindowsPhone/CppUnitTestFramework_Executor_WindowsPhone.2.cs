@@ -79,6 +79,31 @@ namespace ABI.CppUnitTestFramework_Executor_WindowsPhone
 
 namespace CppUnitTestFramework_Executor_WindowsPhone
 {
+    /// <summary>
+    /// Selects an AsInternal overload by the interface it returns.
+    /// </summary>
+    internal struct InterfaceTag<I>
+    {
+    }
+
+    [global::WinRT.WindowsRuntimeType("CppUnitTestFramework_Executor_WindowsPhone")]
+    [Guid("1C77E8AF-5EB1-392D-ACAF-15FB01FD4AF0")]
+    internal interface __ICTestRunnerFactory
+    {
+    }
+
+    [global::WinRT.WindowsRuntimeType("CppUnitTestFramework_Executor_WindowsPhone")]
+    [Guid("FA5C8A6E-BBCC-323D-8AE1-125C48AD5A70")]
+    internal interface __ICppTestCaseFactory
+    {
+    }
+
+    [global::WinRT.WindowsRuntimeType("CppUnitTestFramework_Executor_WindowsPhone")]
+    [Guid("7A084CD3-880D-31BA-A787-8DEEBBBD8230")]
+    internal interface __ICppTestCasePublicNonVirtuals
+    {
+    }
+
     [global::WinRT.WindowsRuntimeType("CppUnitTestFramework_Executor_WindowsPhone")]
     [Guid("41D1CBAB-3C30-381B-B52B-1D58A7E62108")]
     internal interface __ICTestRunnerPublicNonVirtuals
