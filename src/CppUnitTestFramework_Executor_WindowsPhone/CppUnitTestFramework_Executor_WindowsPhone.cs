@@ -63,7 +63,7 @@ namespace CppUnitTestFramework_Executor_WindowsPhone
             {
                 return null;
             }
-            return (global::CppUnitTestFramework_Executor_WindowsPhone.CTestRunner)(global::WinRT.MarshalInspectable<global::CppUnitTestFramework_Executor_WindowsPhone.CTestRunner>.FromAbi(thisPtr));
+            return global::WinRT.MarshalInspectable<global::CppUnitTestFramework_Executor_WindowsPhone.CTestRunner>.FromAbi(thisPtr);
         }
         internal CTestRunner(global::WinRT.IObjectReference objRef)
         {
@@ -138,8 +138,7 @@ namespace CppUnitTestFramework_Executor_WindowsPhone
         // Helper to determine if the instance implements the native interface associated with the interface so we can avoid the unnecessary cast back to native when not needed.
         private bool IsOverridableInterface(global::System.Guid iid)
         {
-            bool isOverridable = false;
-            return isOverridable;
+            return false;
         }
         global::System.Runtime.InteropServices.CustomQueryInterfaceResult global::System.Runtime.InteropServices.ICustomQueryInterface.GetInterface(ref global::System.Guid iid, out nint ppv)
         {
@@ -252,7 +251,7 @@ namespace CppUnitTestFramework_Executor_WindowsPhone
             {
                 return null;
             }
-            return (global::CppUnitTestFramework_Executor_WindowsPhone.CppTestCase)(global::WinRT.MarshalInspectable<global::CppUnitTestFramework_Executor_WindowsPhone.CppTestCase>.FromAbi(thisPtr));
+            return global::WinRT.MarshalInspectable<global::CppUnitTestFramework_Executor_WindowsPhone.CppTestCase>.FromAbi(thisPtr);
         }
         internal CppTestCase(global::WinRT.IObjectReference objRef)
         {
@@ -294,8 +293,7 @@ namespace CppUnitTestFramework_Executor_WindowsPhone
         // Helper to determine if the instance implements the native interface associated with the interface so we can avoid the unnecessary cast back to native when not needed.
         private bool IsOverridableInterface(global::System.Guid iid)
         {
-            bool isOverridable = false;
-            return isOverridable;
+            return false;
         }
         global::System.Runtime.InteropServices.CustomQueryInterfaceResult global::System.Runtime.InteropServices.ICustomQueryInterface.GetInterface(ref global::System.Guid iid, out nint ppv)
         {
@@ -389,7 +387,7 @@ namespace CppUnitTestFramework_Executor_WindowsPhone
             {
                 return null;
             }
-            return (global::CppUnitTestFramework_Executor_WindowsPhone.TestResult)(global::WinRT.MarshalInspectable<global::CppUnitTestFramework_Executor_WindowsPhone.TestResult>.FromAbi(thisPtr));
+            return global::WinRT.MarshalInspectable<global::CppUnitTestFramework_Executor_WindowsPhone.TestResult>.FromAbi(thisPtr);
         }
         internal TestResult(global::WinRT.IObjectReference objRef)
         {
@@ -440,8 +438,7 @@ namespace CppUnitTestFramework_Executor_WindowsPhone
         // Helper to determine if the instance implements the native interface associated with the interface so we can avoid the unnecessary cast back to native when not needed.
         private bool IsOverridableInterface(global::System.Guid iid)
         {
-            bool isOverridable = false;
-            return isOverridable;
+            return false;
         }
         global::System.Runtime.InteropServices.CustomQueryInterfaceResult global::System.Runtime.InteropServices.ICustomQueryInterface.GetInterface(ref global::System.Guid iid, out nint ppv)
         {
