@@ -18,18 +18,17 @@ using WinRT.Interop;
 internal sealed class ByteBlocks
 {
     /// <summary>
-    /// A new array is allocated on every call, so callers should not call this in hot paths
-    /// expecting a cached span.
+    /// The compiler serves each span from the assembly's data, so no call allocates an array.
     /// </summary>
-    internal static ReadOnlySpan<byte> GetFirstBlock()
+    internal static ReadOnlySpan<byte> GetICTestRunnerPublicNonVirtualsIid()
     {
         return new byte[] { 171,203,209,65,48,60,27,56,181,43,29,88,167,230,33,8 };
     }
-    internal static ReadOnlySpan<byte> GetSecondBlock()
+    internal static ReadOnlySpan<byte> GetICppTestCasePublicNonVirtualsIid()
     {
         return new byte[] { 211,76,8,122,13,136,186,49,167,135,141,238,187,189,130,48 };
     }
-    internal static ReadOnlySpan<byte> GetThirdBlock()
+    internal static ReadOnlySpan<byte> GetITestResultPublicNonVirtualsIid()
     {
         return new byte[] { 192,64,42,188,230,200,182,60,166,157,59,241,237,31,204,64 };
     }
